@@ -522,6 +522,7 @@ namespace Chart
             int count = cSeries.Length;                 // определили количество таких проинициализированных структурок
 
             Series.Clear();                             // очистили листы чтобы ничего не накладывалось 
+            LogPoint.Clear();
             CheckBox.Clear();
             Label.Clear();
             panel.Controls.Clear();
@@ -544,22 +545,25 @@ namespace Chart
             panel.Visible = false;
             panel1.Visible = false;
 
-            // Only the first element gets the default name and color. The other elements are used
-            // as passed.
-            if (cSeries[0].Name == null)
-            {
-                cSeries[0].Name = "line";
-            }
-
-            if (cSeries[0].cl.A == 0 && cSeries[0].cl.G == 0 && cSeries[0].cl.B == 0 && cSeries[0].cl.R == 0)                                 // определяем переданный цвет нулевым (отсутствие цвета)
-            {
-                cSeries[0].cl = Color.Black;
-            }
-
             for (int i = 0; i < count; i++)
             {
+                // Each element without a name or color gets the default name and black.
+                if (cSeries[i].Name == null)
+                {
+                    cSeries[i].Name = "line";
+                }
+
+                if (cSeries[i].cl.A == 0 && cSeries[i].cl.G == 0 && cSeries[i].cl.B == 0 && cSeries[i].cl.R == 0)                                 // определяем переданный цвет нулевым (отсутствие цвета)
+                {
+                    cSeries[i].cl = Color.Black;
+                }
+
                 Series.Add(cSeries[i]);
                 LogPoint.Add(new LogPoint());
+                for (int j = 0; j < cSeries[i].SeriesData.Count; j++)
+                {
+                    LogPoint[i].Log.Add(cSeries[i].SeriesData[j].Y);
+                }
 
                 // flagScroll ends up reflecting only the last series in the list, a name longer
                 // than 8 characters.
@@ -599,8 +603,7 @@ namespace Chart
         {
             string str = name;
             int j = FindIndex(str);
-            RemoveSeries(j);
-            return true;
+            return RemoveSeries(j);
         }
 
         public bool RemoveSeries(int indexSerie)
@@ -934,13 +937,13 @@ namespace Chart
             return true;
         }
 
-        public bool DelPoint(int indexSerie, int count, int index)             // нет проверки удалить ли мин или макс
+        public bool DelPoint(int indexSerie, int count, int index)
         {
             if ( indexSerie < 0 || indexSerie >= Series.Count ) { return false; }
             if ( index < 0 || index >= Series[indexSerie].SeriesData.Count ) { return false; }
 
-            // Only a checked series under the automatic range can hold an extremum. The flag set
-            // here is cleared again before returning.
+            // Only a checked series under the automatic range can hold an extremum. When one is
+            // deleted, the extremes are recomputed, and the flag is cleared again before returning.
             if (AxisYAutoRange && CheckBox[indexSerie].Checked)
             {
                 if (Series[indexSerie].SeriesData[index].X == minX || Series[indexSerie].SeriesData[index].X == maxX ||
@@ -964,6 +967,11 @@ namespace Chart
                 {
                     break;
                 }              
+            }
+
+            if (flagForMinMaxX)
+            {
+                MakeAllMath();
             }
 
             if (!AxisYAutoRange)            // если включено фиксирование граница то становим макс и мин по С# свойствам
@@ -1074,8 +1082,7 @@ namespace Chart
                 // Both the segment count and the spacing use integer arithmetic on intt. With intt
                 // 100 and step 10 there are 10 segments.
                 multip.segment = intt / multiple;
-                // The spacing here always comes from vLength, whatever length is passed in.
-                multip.countBetween = vLength / multip.segment;
+                multip.countBetween = lenght / multip.segment;
 
                 if (!(multip.countBetween > 2 * (fontSizes + delta)))
                 {
@@ -1119,17 +1126,16 @@ namespace Chart
         private void GetMarking(int width, int widths, int height)
         {
             Marking marking = new Marking();
-            marking.countBetween = save_marking.countBetweens;
             marking.value = save_marking.values;
+            marking.countBetween = marking.value * xCoef;
 
             Small_markingX.Clear();
 
             for (int i = 0; i < Text_markingX.Count; i++)
             {
-                // Reuse the saved X tick positions. Each is shifted left by how far minX has moved
-                // since the last layout. With xCoef 2 and minX up by 3, every tick moves 6 px
-                // left.
-                Text_markingX[i].marking = save_marking.points[i].X - (minX - save_marking.minMark) * xCoef;
+                // Reuse the saved X tick labels. Each is placed from its own value and the current
+                // xCoef, as the points are, so it follows both a scroll and a change of scale.
+                Text_markingX[i].marking = width + (Convert.ToInt32(save_marking.points[i].text) - minX) * xCoef;
                 Text_markingX[i].text = save_marking.points[i].text;
             }
 
@@ -1189,8 +1195,10 @@ namespace Chart
                 }
                 else
                 {
-                    // distanceToBegin is never set in this method, so it keeps its default and the
-                    // first tick is placed at the frame edge even when its label is rounded up.
+                    // The first tick moves from the frame edge by the value it was rounded up by.
+                    // X callers use points, which lies that far right; Marking for Y places it
+                    // that far up.
+                    marking.distanceToBegin = (multiples - minNum % multiples) * coefs;
                     marking.points = size + marking.distanceToBegin;
                     marking.coefic = minNum + (multiples - minNum % multiples);
                 }
@@ -1390,7 +1398,7 @@ namespace Chart
 
             marking = MakeAllCalculateForMarking(minY, maxY, multipleY, hFont, 2, yCoef, height);
 
-            FillTextMarkingY(marking.points, marking.coefic, marking.value, marking.countBetween, heights, weight);
+            FillTextMarkingY(height - marking.distanceToBegin, marking.coefic, marking.value, marking.countBetween, heights, weight);
             SmallMarkingY(weight, height, heights, marking.countBetween);
         }
 
@@ -1539,11 +1547,11 @@ namespace Chart
 
         /// <summary>
         /// Lookup by series name. When several series share a name, the last one wins, because the
-        /// loop keeps overwriting the result. When no series matches, the value stored by the
-        /// previous lookup comes back unchanged, since serieIndex is a field and not reset here.
+        /// loop keeps overwriting the result. When no series matches, -1 comes back.
         /// </summary>
         private int FindIndex(string name)                      // найти индекс серии по имени
         {
+            serieIndex = -1;
             for (int i = 0; i < Series.Count; i++)
             {
                 if (Series[i].Name == name)
@@ -1743,9 +1751,9 @@ namespace Chart
             }
             if (maxY <= 0) { powMax = 0; }
 
-            // When every value is zero or below, the axis is forced to span one decade, 1 to 10,
-            // so powMax - powMin is never 0 in that case.
-            if (maxY <= 0 && minY <= 0) { powMax = 1; }
+            // When every value lies within one decade point, or is zero or below, the axis is
+            // forced to span the decade above powMin, so powMax - powMin is never 0.
+            if (powMax == powMin) { powMax = powMin + 1; }
 
             return powMax;
         }
@@ -1779,8 +1787,6 @@ namespace Chart
         /// </summary>
         private int FindLPixel()
         {
-            // powMax equal to powMin divides by zero. In double arithmetic that gives an infinity
-            // or NaN, and the cast to int then yields an unspecified value.
             LPixel = (int)(vLength / (powMax - powMin));
 
             // While decade labels would overlap, spread them apart. Each doubling of the spacing
@@ -2287,7 +2293,7 @@ namespace Chart
                 System.Drawing.Point checkBoxLocation = CheckBox[i].Location;                                                       // если чекбокс нас устраивает по размеру и коорд, то записываем его номер
                 // Only legend rows that currently lie inside the visible panel area are copied
                 // into the export.
-                if (checkBoxLocation.Y > 0)
+                if (checkBoxLocation.Y >= 0)
                 {
                     if (CheckBox[i].Location.Y < panel.Height - CheckBox[i].Height)
                     {
