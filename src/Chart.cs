@@ -1788,14 +1788,14 @@ namespace Chart
         private int FindLPixel()
         {
             LPixel = (int)(vLength / (powMax - powMin));
+            multipleLog = 10;
 
             // While decade labels would overlap, spread them apart. Each doubling of the spacing
-            // also multiplies the label step by 10. multipleLog is not reset here, so callers must
-            // set it before calling.
+            // doubles the decades between two labels, so the label step is squared: 10, 100, 10000.
             while (LPixel > 0 && LPixel < 2 * (hFont + deltaY))
             {
                 LPixel *= 2;
-                multipleLog *= 10;
+                multipleLog *= multipleLog;
             }
 
             return LPixel;
@@ -1803,9 +1803,6 @@ namespace Chart
 
         private void MakeAllMathLog(int ind)
         {
-            // The label step must be reset to 10 before FindLPixel, which only multiplies it.
-            multipleLog = 10;
-
             minPower();
             maxPower(); 
             // Axis limits in data units. powMin 1 and powMax 3 give 10 and 1000. The int cast
@@ -2047,10 +2044,10 @@ namespace Chart
 
             if (Series[i].SeriesData[jt].Y <= maxesY && Series[i].SeriesData[jt].Y >= minesY)
             {
-                // Height above the bottom is decades times pixels per decade. Log 2 with LPixel
-                // 100 puts the point 200 px above the bottom. smallBorder is the value DecPoints
-                // last set.
-                masPoint[jt].Y = Convert.ToInt32(graphicsHeight - spForSmallBorder + smallBorder - LogPoint[i].Log[jt] * LPixel);
+                // Height above the bottom is decades times pixels per decade, before any spreading
+                // of the labels. Log 2 with 100 px per decade puts the point 200 px above the
+                // bottom. smallBorder is the value DecPoints last set.
+                masPoint[jt].Y = Convert.ToInt32(graphicsHeight - spForSmallBorder + smallBorder - LogPoint[i].Log[jt] * (int)(vLength / (powMax - powMin)));
             }
 
             // Values outside the decade range are clamped to the top or bottom edge of the frame.

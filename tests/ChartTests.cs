@@ -393,6 +393,34 @@ namespace ChartTests
         }
 
         [Fact]
+        public void Log10OnAShortChartSpreadsDecadeLabelsAndKeepsTheLineInside()
+        {
+            Chart.Chart chart = NewChart();
+            chart.Size = new Size(600, 200);
+            chart.CreateSeries("a", Color.Red);
+            chart.Add("a", Enumerable.Range(0, 10).Select(k => (int)Math.Pow(10, k)).ToArray());
+            Bitmap bmp;
+            chart.DrawToBitmap(600, 200, out bmp);
+
+            chart.AxisYScale = false;
+            chart.DrawToBitmap(600, 200, out bmp);
+            List<Tuple<string, float>> labels = Labels(chart, "Text_markingY");
+            Assert.Equal(new[] { "1", "100", "10000", "1000000", "1E+08" }, labels.Select(l => l.Item1));
+            // Y 10^k stands at X k; the first label's column is the frame's left edge.
+            foreach (Tuple<string, float> label in labels.Skip(1))
+            {
+                int x = (int)Field(chart, "pixelRectWidth1") + (int)(Math.Log10(double.Parse(label.Item1)) * (float)Field(chart, "xCoef"));
+                Assert.InRange(Row(bmp, Color.Red, x) - label.Item2, -5, 5);
+            }
+            Assert.Equal(0, Count(bmp, Color.Red, new Rectangle(0, 0, 440, 25)));
+
+            // On a 150 px tall control the spacing is doubled twice: four decades a label.
+            chart.Size = new Size(400, 150);
+            chart.DrawToBitmap(new Bitmap(400, 150), new Rectangle(0, 0, 400, 150));
+            Assert.Equal(new[] { "1", "10000", "1E+08" }, Labels(chart, "Text_markingY").Select(l => l.Item1));
+        }
+
+        [Fact]
         public void ExportLegendKeepsTopRowAfterRemove()
         {
             Chart.Chart chart = NewChart();
