@@ -2039,7 +2039,6 @@ namespace Chart
 
         private void LogPoints(int jt, int i)
         {
-            FindLPixel();
             masPoint[jt].X = Convert.ToInt32(pixelRectWidth1 + ((Series[i].SeriesData[jt].X - minX) * xCoef));
 
             if (Series[i].SeriesData[jt].Y <= maxesY && Series[i].SeriesData[jt].Y >= minesY)
