@@ -458,6 +458,8 @@ namespace Chart
         /// </summary>
         private void delCheckBox(int n)                                   // метод удаления чекБокса 
         {
+            CheckBox[n].Dispose();
+            Label[n].Dispose();
             CheckBox.RemoveAt(n);
             Label.RemoveAt(n);
             panel.Controls.Clear();
@@ -1139,12 +1141,11 @@ namespace Chart
                 Text_markingX[i].text = save_marking.points[i].text;
             }
 
-            // Ticks that scrolled left of the frame edge are dropped. The inner loop removes while
-            // indexing, so a survivor right after a removed item is only checked on a later outer
-            // pass.
+            // Ticks that scrolled left of the frame edge are dropped. The inner loop runs from the
+            // end, so a removal shifts no tick that is still to be checked.
             for (int i = 0; i < Text_markingX.Count; i++)
             {
-                for (int j = 0; j < Text_markingX.Count; j++)
+                for (int j = Text_markingX.Count - 1; j >= 0; j--)
                     if (Text_markingX[j].marking < width)
                     {
                         Text_markingX.RemoveAt(j);
@@ -2095,7 +2096,7 @@ namespace Chart
             /*НАЗВАНИЕ*/
 
             string drawStr = Inscription.ToString();
-            inscSize = (int)g.MeasureString(drawStr, drawFontInscY).Width;                                              // определяем длину в пискелях вывода какой-либо надписи
+            inscSize = (int)g.MeasureString(drawStr, drawFontNames).Width;                                              // определяем длину в пискелях вывода какой-либо надписи
 
             g.DrawString(Inscription, drawFontNames, drawBrush2, pixelRectWidth1 + hLength / 2 - inscSize / 2, 3);// нарисовать text в точке (x,y) пера pp
 
@@ -2368,8 +2369,10 @@ namespace Chart
         {
             RestrictExportSize(ref width, ref height);                                                                      // задаем ограничения на размер полотна для вывода
             bmp = new Bitmap(width, height);                                                                                // создаем битмап по данным графика
-            Graphics g = Graphics.FromImage(bmp);                                                                           // присваиваем этому битмапу
-            DrawAllControls(g, width, height);                                                                              // ставим на нем всё, что нужно, с заданными параметрами
+            using (Graphics g = Graphics.FromImage(bmp))                                                                    // присваиваем этому битмапу
+            {
+                DrawAllControls(g, width, height);                                                                          // ставим на нем всё, что нужно, с заданными параметрами
+            }
         }
 
         public void DrawToMetafile(int width, int height, EmfType emfType, out Metafile mf)                                 // представляет графический метафайл
@@ -2390,9 +2393,11 @@ namespace Chart
                     // held cannot be used for drawing.
                     graphics.ReleaseHdc(hdc);                                                              // releases a device context (DC), freeing it for use by other applications.
 
-                    Graphics g = Graphics.FromImage(metafile);
-                    g.PageUnit = GraphicsUnit.Pixel;
-                    DrawAllControls(g, width, height);
+                    using (Graphics g = Graphics.FromImage(metafile))
+                    {
+                        g.PageUnit = GraphicsUnit.Pixel;
+                        DrawAllControls(g, width, height);
+                    }
                 }
             }
 

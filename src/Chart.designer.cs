@@ -149,6 +149,9 @@ namespace Chart {
                 Solution solution = IDEs[k].Solution;
                 for(int i = 1; i <= solution.Projects.Count; ++i) {                    
                     Project prj = solution.Projects.Item(i);  
+                    if(prj.FullName == string.Empty) {
+                        continue;
+                    }
                     string source = System.IO.Path.GetDirectoryName(prj.FullName);        
                     string file = source + "\\..\\" + helpFile;
                     if(System.IO.File.Exists(file)) {

@@ -5,6 +5,8 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using EnvDTE;
+using Moq;
 using Xunit;
 
 namespace ChartTests
@@ -418,6 +420,21 @@ namespace ChartTests
             chart.Size = new Size(400, 150);
             chart.DrawToBitmap(new Bitmap(400, 150), new Rectangle(0, 0, 400, 150));
             Assert.Equal(new[] { "1", "10000", "1E+08" }, Labels(chart, "Text_markingY").Select(l => l.Item1));
+        }
+
+        [Fact]
+        public void HelpVerbLooksPastASolutionFolder()
+        {
+            Mock<Project> folder = new Mock<Project>();
+            folder.Setup(p => p.FullName).Returns(string.Empty);
+            Mock<Projects> projects = new Mock<Projects>();
+            projects.Setup(p => p.Count).Returns(1);
+            projects.Setup(p => p.Item(1)).Returns(folder.Object);
+            Mock<_DTE> ide = new Mock<_DTE>();
+            ide.Setup(d => d.Solution.Projects).Returns(projects.Object);
+
+            MethodInfo find = typeof(Chart.ChartDesigner).GetMethod("FindHelpFile", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.Null(find.Invoke(new Chart.ChartDesigner(), new object[] { new List<_DTE> { ide.Object }, "ChartHelp.chm" }));
         }
 
         [Fact]
