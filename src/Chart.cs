@@ -1141,16 +1141,13 @@ namespace Chart
                 Text_markingX[i].text = save_marking.points[i].text;
             }
 
-            // Ticks that scrolled left of the frame edge are dropped. The inner loop runs from the
-            // end, so a removal shifts no tick that is still to be checked.
-            for (int i = 0; i < Text_markingX.Count; i++)
-            {
-                for (int j = Text_markingX.Count - 1; j >= 0; j--)
-                    if (Text_markingX[j].marking < width)
-                    {
-                        Text_markingX.RemoveAt(j);
-                    }
-            }
+            // Ticks that scrolled left of the frame edge are dropped. The loop runs from the end,
+            // so a removal shifts no tick that is still to be checked.
+            for (int j = Text_markingX.Count - 1; j >= 0; j--)
+                if (Text_markingX[j].marking < width)
+                {
+                    Text_markingX.RemoveAt(j);
+                }
 
             // The last surviving tick is the start for refilling the right side. An empty list
             // throws here, and MarkingXScale catches that and falls back to a full MarkingX
