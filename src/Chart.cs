@@ -425,7 +425,7 @@ namespace Chart
             checkBox.CheckedChanged += new EventHandler(checkBox_CheckedChange);    // определение события вызываемого после изменения
                                                                                     // состояния связаного с ним компонента
             /*ЗАПОЛНЕНИЕ CSERIES*/
-            Series[CheckBox.Count - 1].Name = Convert.ToString(text);              // ввод имени серии 
+            Series[CheckBox.Count - 1].Name = text;              // ввод имени серии 
             Series[CheckBox.Count - 1].cl = col;                                    // ввод цвета серии
                                                                                     /*ЗАПОЛНЕНИЕ CHECKBOX*/
             CheckBox[CheckBox.Count - 1].Name = "checkBox";                         // задаем имя создаваемого чекБокса
@@ -603,9 +603,7 @@ namespace Chart
 
         public bool RemoveSeries(string name)
         {
-            string str = name;
-            int j = FindIndex(str);
-            return RemoveSeries(j);
+            return RemoveSeries(FindIndex(name));
         }
 
         public bool RemoveSeries(int indexSerie)
@@ -1018,8 +1016,7 @@ namespace Chart
 
         public void ClearSerie(string name)
         {
-            int id = FindIndex(name);
-            ClearSerie(id);
+            ClearSerie(FindIndex(name));
             Invalidate();
         }
 
@@ -1536,11 +1533,10 @@ namespace Chart
 
         /*Разное*/
 
-        private int CalcPercentInPixel(int Width, int Percent)
+        private int CalcPercentInPixel(int width, int percent)
         {
             // Percent of a pixel length, rounded. Width 400 at 50 percent gives 200.
-            int PixelCount = Convert.ToInt32(Convert.ToDouble(Width) * (Convert.ToDouble(Percent) / 100));
-            return PixelCount;
+            return Convert.ToInt32(width * (percent / 100.0));
         }
 
         /// <summary>
@@ -1646,7 +1642,7 @@ namespace Chart
 
             // Abs keeps yCoef positive when the span is negative, which happens when the fixed Max
             // is below Min.
-            yCoef = (float)vLength / (float)Math.Abs(inttY);   // coefficient for y coordinate 
+            yCoef = vLength / Math.Abs(inttY);   // coefficient for y coordinate 
 
             if (maxX == minX)
             {
@@ -1662,7 +1658,7 @@ namespace Chart
                 inttX = 1;
             }
 
-            xCoef = (float)hLength / (float)inttX;              // коэффициент для пересчета координаты x
+            xCoef = hLength / inttX;              // коэффициент для пересчета координаты x
         }
 
         private void Find_HV_Length(int Rect1, int Rect, int Rects1, int Rects)
@@ -1769,14 +1765,13 @@ namespace Chart
                 double log;
                 if (Series[indexS].SeriesData[i].Y > 0)
                 {
-                    log = Math.Log10(Series[indexS].SeriesData[i].Y / (oneYPixel));
+                    log = Math.Log10(Series[indexS].SeriesData[i].Y / oneYPixel);
                 }
                 else
                 {
                     log = Math.Log10(1);
                 }
-                double temp1 = log;
-                LogPoint[indexS].Log[i] = temp1;
+                LogPoint[indexS].Log[i] = log;
             }
         }
 
@@ -1906,7 +1901,7 @@ namespace Chart
 
                             if (Text_markingY.Count > 0)
                             {
-                                tempMax = Text_markingY[0].text.ToString();
+                                tempMax = Text_markingY[0].text;
                             }
 
                             wFont = (int)g.MeasureString(tempMax, fontCntY).Width;
@@ -1914,11 +1909,10 @@ namespace Chart
                             for (int o = 0; o < Text_markingY.Count; o++)
                             {
                                 tempMin = Text_markingY[o].text;
-                                SizeF hh = g.MeasureString(tempMin, fontCntY);
-                                int a = (int)hh.Width;
-                                if (a > wFont)
+                                int labelWidth = (int)g.MeasureString(tempMin, fontCntY).Width;
+                                if (labelWidth > wFont)
                                 {
-                                    wFont = a;
+                                    wFont = labelWidth;
                                 }
                             }
                         }
@@ -1928,11 +1922,10 @@ namespace Chart
                             tempMax = maxY.ToString();
                             tempMin = minY.ToString();
                             wFont = (int)g.MeasureString(tempMax, fontCntY).Width;      // определяем длину в писелях подписи макс ординаты точки графика
-                            SizeF hh = g.MeasureString(tempMin, fontCntY);
-                            int a = (int)hh.Width;
-                            if (a > wFont)
+                            int labelWidth = (int)g.MeasureString(tempMin, fontCntY).Width;
+                            if (labelWidth > wFont)
                             {
-                                wFont = a;
+                                wFont = labelWidth;
                             }
                         }
                     }
@@ -2023,13 +2016,13 @@ namespace Chart
 
                 if (Series[i].SeriesData[jt].Y > maxY)
                 {
-                    masPoint[jt].Y = Convert.ToInt32(spForSmallBorder);
+                    masPoint[jt].Y = spForSmallBorder;
                     masPoint[jt].X = Convert.ToInt32(pixelRectWidth1 + ((Series[i].SeriesData[jt].X - minX) * xCoef));
                 }
 
                 if (Series[i].SeriesData[jt].Y < minY)
                 {
-                    masPoint[jt].Y = Convert.ToInt32(graphicsHeight - spForSmallBorder);
+                    masPoint[jt].Y = graphicsHeight - spForSmallBorder;
                     masPoint[jt].X = Convert.ToInt32(pixelRectWidth1 + ((Series[i].SeriesData[jt].X - minX) * xCoef));
                 }
             }
@@ -2050,12 +2043,12 @@ namespace Chart
             // Values outside the decade range are clamped to the top or bottom edge of the frame.
             if (Series[i].SeriesData[jt].Y > maxesY)
             {
-                masPoint[jt].Y = Convert.ToInt32(spForSmallBorder);
+                masPoint[jt].Y = spForSmallBorder;
             }
 
             if (Series[i].SeriesData[jt].Y < minesY)
             {
-                masPoint[jt].Y = Convert.ToInt32(graphicsHeight - spForSmallBorder + smallBorder);
+                masPoint[jt].Y = graphicsHeight - spForSmallBorder + smallBorder;
             }
         }
 
@@ -2092,7 +2085,7 @@ namespace Chart
 
             /*НАЗВАНИЕ*/
 
-            string drawStr = Inscription.ToString();
+            string drawStr = Inscription;
             inscSize = (int)g.MeasureString(drawStr, drawFontNames).Width;                                              // определяем длину в пискелях вывода какой-либо надписи
 
             g.DrawString(Inscription, drawFontNames, drawBrush2, pixelRectWidth1 + hLength / 2 - inscSize / 2, 3);// нарисовать text в точке (x,y) пера pp
@@ -2138,8 +2131,7 @@ namespace Chart
                     pointsMarkings = new PointF[] { new PointF(Text_markingY[i].markingBegin, Text_markingY[i].marking), new PointF(Text_markingY[i].markingEnd, Text_markingY[i].marking) };
                     g.DrawLines(greenLine_1px, pointsMarkings);                                                // нарисовал нужную черную отметку
 
-                    string drawString = Text_markingY[i].text;
-                    g.DrawString(drawString, drawFontInscY, drawBrush, 3, Text_markingY[i].marking - 5);             // вывел точку
+                    g.DrawString(Text_markingY[i].text, drawFontInscY, drawBrush, 3, Text_markingY[i].marking - 5);             // вывел точку
 
                     pointsMarkingsY2 = new PointF[] { new PointF(Text_markingY[i].markingBegin, Text_markingY[i].marking), new PointF(Text_markingY[i].markingBegin + hLength, Text_markingY[i].marking) };
                     g.DrawLines(midleLineForPoints, pointsMarkingsY2);
@@ -2158,9 +2150,8 @@ namespace Chart
                     pointsMarkingsX = new PointF[] { new PointF(Text_markingX[i].marking, Text_markingX[i].markingBegin), new PointF(Text_markingX[i].marking, Text_markingX[i].markingEnd) };
                     g.DrawLines(greenLine_1px, pointsMarkingsX);                                                // нарисовал нужную черную отметку
 
-                    string drawString = Text_markingX[i].text;
-                    if (!flagDraw) { g.DrawString(drawString, drawFontInscY, drawBrush, Text_markingX[i].marking - 5, graphicsHeight - spForSmallBorder+5); } // вывел точку дальше по коду
-                    if (flagDraw) { g.DrawString(drawString, drawFontInscY, drawBrush, Text_markingX[i].marking - 5, graphicsHeight - spForSmallBorder+10); }
+                    if (!flagDraw) { g.DrawString(Text_markingX[i].text, drawFontInscY, drawBrush, Text_markingX[i].marking - 5, graphicsHeight - spForSmallBorder+5); } // вывел точку дальше по коду
+                    if (flagDraw) { g.DrawString(Text_markingX[i].text, drawFontInscY, drawBrush, Text_markingX[i].marking - 5, graphicsHeight - spForSmallBorder+10); }
 
                     pointsMarkingsX2 = new PointF[] { new PointF(Text_markingX[i].marking, Text_markingX[i].markingBegin), new PointF(Text_markingX[i].marking, Text_markingX[i].markingBegin - vLength-5) };
                     g.DrawLines(midleLineForPoints, pointsMarkingsX2);
