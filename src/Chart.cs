@@ -478,8 +478,8 @@ namespace Chart
                 Label[i].BackColor = SystemColors.ControlLightLight;
                 panel.Controls.Add(Label[i]);
 
-                // Long labels lower labelCount.
-                if (Label[i].Text.Length > consts - 42)
+                // Labels longer than 8 characters lower labelCount.
+                if (Label[i].Text.Length > 8)
                 {
                     labelCount--;
                 }
@@ -1289,10 +1289,9 @@ namespace Chart
             marking.countBetween = countBetweenX / 10;
 
             marking.iterator = 0;
-            // consts / consts * 4 is 4. Minor ticks start at a tenth of the major spacing and are
-            // doubled until they are more than 4 px apart. A major spacing of 30 gives 3, which
-            // becomes 6.
-            while (marking.countBetween <= consts / consts * 4)
+            // Minor ticks start at a tenth of the major spacing and are doubled until they are
+            // more than 4 px apart. A major spacing of 30 gives 3, which becomes 6.
+            while (marking.countBetween <= 4)
             {
                 marking.iterator = marking.iterator + 1;
                 marking.countBetween = marking.countBetween * 2;
@@ -1391,7 +1390,7 @@ namespace Chart
             Text_markingY.Clear();
             Small_markingY.Clear();
 
-            marking = MakeAllCalculateForMarking(minY, maxY, multipleY, hFont, 2, yCoef, height);
+            marking = MakeAllCalculateForMarking(minY, maxY, multipleY, hFont, deltaY, yCoef, height);
 
             FillTextMarkingY(height - marking.distanceToBegin, marking.coefic, marking.value, marking.countBetween, heights, weight);
             SmallMarkingY(weight, height, heights, marking.countBetween);
@@ -2059,7 +2058,7 @@ namespace Chart
             int tempWidth = graphicsWidth - panel.Size.Width - deltaX, tempHeight = graphicsHeight, ratiox = CalcPercentInPixel(tempWidth, consts), ratioy = CalcPercentInPixel(tempHeight, consts);  // вычисляем координаты середины, при делении на два они оказываются соединёнными 
             int widthPx = 1;
             Pen greenLine_1px = new Pen(Color.Gray, 0);
-            Pen midleLine = new Pen(Color.Gray, consts + 250);                                                             // определяет середину пересчетной координаты, чтобы выявить границу, где val = 0
+            Pen midleLine = new Pen(Color.Gray, 0);                                                                        // определяет середину пересчетной координаты, чтобы выявить границу, где val = 0
             Pen midleLineForPoints = new Pen(Color.Gray, 1F);                                                              // определяет середину пересчетной координаты, чтобы выявить границу, где val = 0
             Pen selectBlack = new Pen(Color.Black, 1);
             Pen selectGray = new Pen(Color.Gray, 2);
@@ -2116,7 +2115,7 @@ namespace Chart
 
                 g.DrawString("0", drawFontInscY, drawBrush1, pixelRectWidth1 - 15, ratioy - 5);
 
-                pointsLines = new PointF[] { new PointF(ratiox, 25), new PointF(ratiox, graphicsHeight - spForSmallBorder+5) };
+                pointsLines = new PointF[] { new PointF(ratiox, spForSmallBorder), new PointF(ratiox, graphicsHeight - spForSmallBorder+5) };
                 g.DrawLines(midleLine, pointsLines);                                                                // нарисовали линию, маркирующую середину таблицы
 
                 g.DrawString("0", drawFontInscY, drawBrush1, ratiox - 5, graphicsHeight - spForSmallBorder+5);
