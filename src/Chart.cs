@@ -64,10 +64,10 @@ namespace Chart
 
         double powMin, powMax;
 
-        int maxesY;
-        int minesY;
-        int minsY;
-        int maxsY;
+        int maxDecadeY;
+        int minDecadeY;
+        int minPositiveY;
+        int maxPositiveY;
         int maxY;
         int minY;
         int maxX;
@@ -105,10 +105,10 @@ namespace Chart
         float vLength;
         float hLength;
 
-        bool flag;
-        bool fg;
+        bool hasPoints;
+        bool hasCheckedPoints;
 
-        bool fixedMinMax;
+        bool autoRange;
         bool flagFloat;
         bool flagScroll;
 
@@ -239,8 +239,8 @@ namespace Chart
         /// </summary>
         public bool AxisYAutoRange           
         {
-            get { return fixedMinMax; }
-            set { fixedMinMax = value; }
+            get { return autoRange; }
+            set { autoRange = value; }
         }
 
         public string Inscription
@@ -704,13 +704,13 @@ namespace Chart
                     minY = Min;
                 }
 
-                // maxsY and minsY feed Log10 in the log scale, so limits at or below 0 are
-                // replaced by 1, which is decade 0.
-                if (maxY > 0) { maxsY = maxY; }
-                else { maxsY = 1; }
+                // maxPositiveY and minPositiveY feed Log10 in the log scale, so limits at or below 0
+                // are replaced by 1, which is decade 0.
+                if (maxY > 0) { maxPositiveY = maxY; }
+                else { maxPositiveY = 1; }
 
-                if (minY > 0) { minsY = minY; }
-                else { minsY = 1; }              
+                if (minY > 0) { minPositiveY = minY; }
+                else { minPositiveY = 1; }              
             }
 
             if (AutoRepaint && Series[indexSerie].SeriesData.Count > 0)
@@ -789,8 +789,8 @@ namespace Chart
             // to choose between axis ticks and the empty-state cross.
             if (Series[indexSerie].SeriesData.Count != 0)
             {
-                flag = true;
-                if (CheckBox[indexSerie].Checked) { fg = true; }
+                hasPoints = true;
+                if (CheckBox[indexSerie].Checked) { hasCheckedPoints = true; }
             }
 
             for (int i = 0; i < tempCount; i++)
@@ -839,8 +839,8 @@ namespace Chart
                 }
             }
 
-            if (maxY > 0) { maxsY = maxY; } else { maxsY = 1; }
-            if (minY > 0) { minsY = minY; } else { minsY = 1; }
+            if (maxY > 0) { maxPositiveY = maxY; } else { maxPositiveY = 1; }
+            if (minY > 0) { minPositiveY = minY; } else { minPositiveY = 1; }
 
             if (AutoRepaint && Series[indexSerie].SeriesData.Count > 0)
             {
@@ -914,11 +914,11 @@ namespace Chart
                     minY = Min;
                 }
 
-                if (maxY > 0) { maxsY = maxY; }
-                else { maxsY = 1; }
+                if (maxY > 0) { maxPositiveY = maxY; }
+                else { maxPositiveY = 1; }
 
-                if (minY > 0) { minsY = minY; }
-                else { minsY = 1; }
+                if (minY > 0) { minPositiveY = minY; }
+                else { minPositiveY = 1; }
             }
 
             if (AutoRepaint && Series[indexSerie].SeriesData.Count > 0)
@@ -1122,7 +1122,7 @@ namespace Chart
             flagFloat = true;
         }
 
-        private void GetMarking(int width, int widths, int height)
+        private void GetMarking(int left, int right, int height)
         {
             Marking marking = new Marking();
             marking.value = save_marking.values;
@@ -1134,14 +1134,14 @@ namespace Chart
             {
                 // Reuse the saved X tick labels. Each is placed from its own value and the current
                 // xCoef, as the points are, so it follows both a scroll and a change of scale.
-                Text_markingX[i].marking = width + (Convert.ToInt32(save_marking.points[i].text) - minX) * xCoef;
+                Text_markingX[i].marking = left + (Convert.ToInt32(save_marking.points[i].text) - minX) * xCoef;
                 Text_markingX[i].text = save_marking.points[i].text;
             }
 
             // Ticks that scrolled left of the frame edge are dropped. The loop runs from the end,
             // so a removal shifts no tick that is still to be checked.
             for (int j = Text_markingX.Count - 1; j >= 0; j--)
-                if (Text_markingX[j].marking < width)
+                if (Text_markingX[j].marking < left)
                 {
                     Text_markingX.RemoveAt(j);
                 }
@@ -1152,7 +1152,7 @@ namespace Chart
             marking.points = Text_markingX[Text_markingX.Count - 1].marking;
             marking.coefic = Convert.ToInt32(Text_markingX[Text_markingX.Count - 1].text);
 
-            FillTextMarkingX(marking.points, marking.coefic, marking.countBetween, marking.value, widths, height);
+            FillTextMarkingX(marking.points, marking.coefic, marking.countBetween, marking.value, right, height);
 
             save_marking = new save_marking();
             save_marking.points.Clear();
@@ -1169,8 +1169,8 @@ namespace Chart
             save_marking.countBetweens = marking.countBetween;
             save_marking.values = marking.value;
 
-            if (flagDraw) { SmallMarkingX(width, widths, height + 8, height + 5, marking.countBetween); }
-            if (!flagDraw) { SmallMarkingX(width, widths, height - 4, height - 1, marking.countBetween); }
+            if (flagDraw) { SmallMarkingX(left, right, height + 8, height + 5, marking.countBetween); }
+            if (!flagDraw) { SmallMarkingX(left, right, height - 4, height - 1, marking.countBetween); }
         }
 
         private Marking MakeAllCalculateForMarking(int minNum, int maxNum, int multiples, int fonts, int delta, float coefs, int size)       // для записи засечек с помощью found multiple
@@ -1227,7 +1227,7 @@ namespace Chart
             return marking;
         }
 
-        private void MarkingX(int width, int widths, int height)
+        private void MarkingX(int left, int right, int height)
         {
             Marking marking = new Marking();
             flagDrawPoint = true;
@@ -1238,9 +1238,9 @@ namespace Chart
             Text_markingX.Clear();
             Small_markingX.Clear();
 
-            marking = MakeAllCalculateForMarking(minX, maxX, multipleX, wFontX, deltaX, xCoef, width);
+            marking = MakeAllCalculateForMarking(minX, maxX, multipleX, wFontX, deltaX, xCoef, left);
 
-            FillTextMarkingX(marking.points, marking.coefic, marking.countBetween, marking.value, widths, height);
+            FillTextMarkingX(marking.points, marking.coefic, marking.countBetween, marking.value, right, height);
             save_marking = new save_marking();
 
             for (int i = 0; i < Text_markingX.Count; i++)
@@ -1256,20 +1256,20 @@ namespace Chart
             save_marking.countBetweens = marking.countBetween;
             save_marking.values = marking.value;
 
-            SmallMarkingX(width, widths, height, height + 3, marking.countBetween);
+            SmallMarkingX(left, right, height, height + 3, marking.countBetween);
         }
 
-        private void FillTextMarkingX(float points, float coefic, float countBetween, int value, int width_1, int height_1)
+        private void FillTextMarkingX(float points, float coefic, float countBetween, int value, int right, int height)
         {
             int j = 0;
 
-            while (points <= width_1)
+            while (points <= right)
             {
                 j++;
                 text_markingX = new text_marking();
                 text_markingX.text = Convert.ToString(coefic);
-                text_markingX.markingBegin = height_1;
-                text_markingX.markingEnd = height_1 + 5;
+                text_markingX.markingBegin = height;
+                text_markingX.markingEnd = height + 5;
                 text_markingX.marking = points;
                 Text_markingX.Add(text_markingX);
                 points = points + countBetween;
@@ -1283,7 +1283,7 @@ namespace Chart
             }
         }
 
-        private void SmallMarkingX(int width, int widths, int height, int heights, float countBetweenX)
+        private void SmallMarkingX(int left, int right, int tickBegin, int tickEnd, float countBetweenX)
         {
             Marking marking = new Marking();
             marking.countBetween = countBetweenX / 10;
@@ -1304,7 +1304,7 @@ namespace Chart
             for (int i = 0; i < Text_markingX.Count - 1; i++)
             {
                 marking.points = Text_markingX[i].marking;
-                FillSmallMarkingX(Text_markingX[i + 1].marking, height, heights, marking.countBetween, marking.points);
+                FillSmallMarkingX(Text_markingX[i + 1].marking, tickBegin, tickEnd, marking.countBetween, marking.points);
             }
 
             // Minor ticks are filled between each pair of labels, from the last label to the right
@@ -1312,21 +1312,21 @@ namespace Chart
             if (Text_markingX.Count > 0)
             {
                 marking.points = Text_markingX[Text_markingX.Count - 1].marking;
-                FillSmallMarkingX(widths, height, heights, marking.countBetween, marking.points);
-                marking.points = width;
-                FillSmallMarkingX(Text_markingX[0].marking, height, heights, marking.countBetween, marking.points);
+                FillSmallMarkingX(right, tickBegin, tickEnd, marking.countBetween, marking.points);
+                marking.points = left;
+                FillSmallMarkingX(Text_markingX[0].marking, tickBegin, tickEnd, marking.countBetween, marking.points);
             }
         }
 
-        private void FillSmallMarkingX(float goTo, int height, int heights, float betweenX, float xSmallPoint)
+        private void FillSmallMarkingX(float goTo, int tickBegin, int tickEnd, float betweenX, float xSmallPoint)
         {
             int j = 0;
             while (xSmallPoint <= goTo)
             {
                 j++;
                 small_markingX = new small_marking();
-                small_markingX.smallMarkingBegin = height;
-                small_markingX.smallMarkingEnd = heights;
+                small_markingX.smallMarkingBegin = tickBegin;
+                small_markingX.smallMarkingEnd = tickEnd;
                 small_markingX.smallMarking = xSmallPoint;
                 Small_markingX.Add(small_markingX);
                 xSmallPoint = xSmallPoint + betweenX;
@@ -1338,7 +1338,7 @@ namespace Chart
             }
         }
 
-        private void MarkingLog(int height, int heights, int weight)
+        private void MarkingLog(int bottom, int top, int left)
         {
             Marking marking = new Marking();
             FindLPixel();
@@ -1350,26 +1350,26 @@ namespace Chart
             // at the top, and the loop runs once because points equals heights.
             if (marking.countBetween == 0)
             {
-                marking.points = heights;
+                marking.points = top;
                 marking.coefic = 0;
             }
             else
             {
-                marking.points = height;
-                marking.coefic = minesY;
+                marking.points = bottom;
+                marking.coefic = minDecadeY;
             }
 
             marking.iterator = 0;
 
             // Decade labels go upward from the bottom edge. The value is multiplied by multipleLog
             // at each step, so 10, 100, 1000 when multipleLog is 10. There are at most 20 labels.
-            while (marking.points >= heights)
+            while (marking.points >= top)
             {
                 marking.iterator = marking.iterator + 1;
                 text_marking = new text_marking();
                 text_marking.text = Convert.ToString(marking.coefic);
-                text_marking.markingBegin = weight;
-                text_marking.markingEnd = weight - 5;
+                text_marking.markingBegin = left;
+                text_marking.markingEnd = left - 5;
                 text_marking.marking = marking.points;
                 Text_markingY.Add(text_marking);
                 marking.points = marking.points - marking.countBetween;
@@ -1381,26 +1381,26 @@ namespace Chart
                 }
             }
 
-            SmallMarkingY(weight, height, heights, marking.countBetween);
+            SmallMarkingY(left, bottom, top, marking.countBetween);
         }
 
-        private void Marking(int height, int heights, int weight)
+        private void Marking(int bottom, int top, int left)
         {
             Marking marking = new Marking();
             Text_markingY.Clear();
             Small_markingY.Clear();
 
-            marking = MakeAllCalculateForMarking(minY, maxY, multipleY, hFont, deltaY, yCoef, height);
+            marking = MakeAllCalculateForMarking(minY, maxY, multipleY, hFont, deltaY, yCoef, bottom);
 
-            FillTextMarkingY(height - marking.distanceToBegin, marking.coefic, marking.value, marking.countBetween, heights, weight);
-            SmallMarkingY(weight, height, heights, marking.countBetween);
+            FillTextMarkingY(bottom - marking.distanceToBegin, marking.coefic, marking.value, marking.countBetween, top, left);
+            SmallMarkingY(left, bottom, top, marking.countBetween);
         }
 
         /// <summary>
         /// Fractional Y ticks. The first one is the first multiple of the step at or above minY.
         /// Spacing grows by adding one step at a time, not by doubling.
         /// </summary>
-        private void MarkingFloat(int height, int heights, int weight)
+        private void MarkingFloat(int bottom, int top, int left)
         {
             Marking marking = new Marking();
             Text_markingY.Clear();
@@ -1409,12 +1409,12 @@ namespace Chart
 
             if (minY % multipleFloat == 0)
             {
-                marking.points = height;
+                marking.points = bottom;
                 marking.coefic = minY;
             }
             else
             {
-                marking.points = height - (multipleFloat - minY % multipleFloat) * yCoef;
+                marking.points = bottom - (multipleFloat - minY % multipleFloat) * yCoef;
                 marking.coefic = minY + (multipleFloat - minY % multipleFloat);
             }
 
@@ -1434,14 +1434,14 @@ namespace Chart
                 }
             }
 
-            FillTextMarkingY(marking.points, marking.coefic, marking.valueFloat, marking.countBetween, heights, weight);
-            SmallMarkingY(weight, height, heights, marking.countBetween);
+            FillTextMarkingY(marking.points, marking.coefic, marking.valueFloat, marking.countBetween, top, left);
+            SmallMarkingY(left, bottom, top, marking.countBetween);
         }
 
-        private void FillTextMarkingY(float points, float coefic, float valueFloat, float countBetween, int height_1, int weight_1)
+        private void FillTextMarkingY(float points, float coefic, float valueFloat, float countBetween, int top, int left)
         {
             int j = 0;
-            while (points >= height_1)
+            while (points >= top)
             {
                 j++;
                 text_marking = new text_marking();
@@ -1449,8 +1449,8 @@ namespace Chart
                 // long tails.
                 coefic = (float)Math.Round(coefic, 3);
                 text_marking.text = Convert.ToString(coefic);
-                text_marking.markingBegin = weight_1;
-                text_marking.markingEnd = weight_1 - 5;
+                text_marking.markingBegin = left;
+                text_marking.markingEnd = left - 5;
                 text_marking.marking = points;
                 Text_markingY.Add(text_marking);
                 points = points - countBetween;
@@ -1473,7 +1473,7 @@ namespace Chart
             }
         }
 
-        private void SmallMarkingY(int weight, int height, int heights, float countBetweenY)
+        private void SmallMarkingY(int left, int bottom, int top, float countBetweenY)
         {
             float tempy = 1;
             int iterator;
@@ -1496,19 +1496,19 @@ namespace Chart
             for (int i = 0; i < Text_markingY.Count - 1; i++)
             {
                 tempy = Text_markingY[i].marking;
-                FillSmallMarkingY(Text_markingY[i + 1].marking, weight, tempy, smallBetweenY);
+                FillSmallMarkingY(Text_markingY[i + 1].marking, left, tempy, smallBetweenY);
             }
 
             if (Text_markingY.Count > 0)
             {
                 tempy = Text_markingY[Text_markingY.Count - 1].marking;
-                FillSmallMarkingY(heights, weight, tempy, smallBetweenY);
-                tempy = height;
-                FillSmallMarkingY(Text_markingY[0].marking, weight, tempy, smallBetweenY);
+                FillSmallMarkingY(top, left, tempy, smallBetweenY);
+                tempy = bottom;
+                FillSmallMarkingY(Text_markingY[0].marking, left, tempy, smallBetweenY);
             }
         }
 
-        private void FillSmallMarkingY(float goTo, int weight, float ySmallPoint, float betweenY)
+        private void FillSmallMarkingY(float goTo, int left, float ySmallPoint, float betweenY)
         {
             int j = 0;
             // Y positions decrease upward, so ticks step down in value until they pass goTo. There
@@ -1517,8 +1517,8 @@ namespace Chart
             {
                 j++;
                 small_marking = new small_marking();
-                small_marking.smallMarkingBegin = weight;
-                small_marking.smallMarkingEnd = weight - 3;
+                small_marking.smallMarkingBegin = left;
+                small_marking.smallMarkingEnd = left - 3;
                 small_marking.smallMarking = ySmallPoint;
                 Small_markingY.Add(small_marking);
                 ySmallPoint = ySmallPoint - betweenY;
@@ -1576,8 +1576,8 @@ namespace Chart
         }
 
         /// <summary>
-        /// With the automatic range, Y extremes widen to cover this series. maxsY and minsY are the
-        /// same limits raised to at least 1 so that Log10 is defined.
+        /// With the automatic range, Y extremes widen to cover this series. maxPositiveY and
+        /// minPositiveY are the same limits raised to at least 1 so that Log10 is defined.
         /// </summary>
         private void FindMinMax(int indexS)                     // find max and min values y
         {
@@ -1590,14 +1590,14 @@ namespace Chart
                         maxY = Series[indexS].SeriesData[i].Y;
                     }
 
-                    if (maxY > 0) { maxsY = maxY; } else { maxsY = 1; }
+                    if (maxY > 0) { maxPositiveY = maxY; } else { maxPositiveY = 1; }
 
                     if (Series[indexS].SeriesData[i].Y < minY)
                     {
                         minY = Series[indexS].SeriesData[i].Y;
                     }
 
-                    if (minY > 0) { minsY = minY; } else { minsY = 1; }
+                    if (minY > 0) { minPositiveY = minY; } else { minPositiveY = 1; }
                 }
             }
 
@@ -1607,11 +1607,11 @@ namespace Chart
             {
                 maxY = Max;
 
-                if (maxY > 0) { maxsY = maxY; } else { maxsY = 1; }
+                if (maxY > 0) { maxPositiveY = maxY; } else { maxPositiveY = 1; }
 
                 minY = Min;
 
-                if (minY > 0) { minsY = minY; } else { minsY = 1; }
+                if (minY > 0) { minPositiveY = minY; } else { minPositiveY = 1; }
             }
 
             FindMinMaxX(indexS);
@@ -1660,10 +1660,10 @@ namespace Chart
             xCoef = hLength / inttX;              // коэффициент для пересчета координаты x
         }
 
-        private void Find_HV_Length(int Rect1, int Rect, int Rects1, int Rects)
+        private void Find_HV_Length(int right, int left, int bottom, int top)
         {
-            hLength = Math.Abs(Rect1 - Rect);
-            vLength = Math.Abs(Rects1 - Rects);
+            hLength = Math.Abs(right - left);
+            vLength = Math.Abs(bottom - top);
         }
 
         /// <summary>
@@ -1709,12 +1709,13 @@ namespace Chart
         }
 
         /// <summary>
-        /// Returns the decade at or below minsY, which is floor(log10). minsY 250 gives log 2.39
-        /// and power 2. minsY 800 gives 2.90, which rounds to 3, and 3 is then lowered to 2.
+        /// Returns the decade at or below minPositiveY, which is floor(log10). minPositiveY 250 gives
+        /// log 2.39 and power 2. minPositiveY 800 gives 2.90, which rounds to 3, and 3 is then
+        /// lowered to 2.
         /// </summary>
         private double minPower()
         {
-            double min_temp = Math.Log10(minsY);
+            double min_temp = Math.Log10(minPositiveY);
 
             powMin = Math.Round(min_temp);
 
@@ -1730,12 +1731,12 @@ namespace Chart
         }
 
         /// <summary>
-        /// Returns the decade at or above maxsY, which is ceil(log10). maxsY 800 gives 2.90 and
-        /// power 3. maxsY 1000 gives exactly 3 and stays 3.
+        /// Returns the decade at or above maxPositiveY, which is ceil(log10). maxPositiveY 800 gives
+        /// 2.90 and power 3. maxPositiveY 1000 gives exactly 3 and stays 3.
         /// </summary>
         private double maxPower()
         {
-            double max_temp = Math.Log10(maxsY);
+            double max_temp = Math.Log10(maxPositiveY);
             powMax = Math.Round(max_temp);
 
             if (powMax < max_temp)
@@ -1752,19 +1753,19 @@ namespace Chart
         }
 
         /// <summary>
-        /// Stores each point as decades above the axis bottom, log10(Y / minesY). With minesY 10
-        /// and Y 1000 this is 2. Values at or below zero become 0, the bottom line.
+        /// Stores each point as decades above the axis bottom, log10(Y / minDecadeY). With
+        /// minDecadeY 10 and Y 1000 this is 2. Values at or below zero become 0, the bottom line.
         /// </summary>
         private void Logarithm(int indexS)         // logarithm
         {
-            double oneYPixel = minesY;
+            double bottom = minDecadeY;
 
             for (int i = 0; i < Series[indexS].SeriesData.Count; i++)
             {
                 double log;
                 if (Series[indexS].SeriesData[i].Y > 0)
                 {
-                    log = Math.Log10(Series[indexS].SeriesData[i].Y / oneYPixel);
+                    log = Math.Log10(Series[indexS].SeriesData[i].Y / bottom);
                 }
                 else
                 {
@@ -1799,8 +1800,8 @@ namespace Chart
             maxPower(); 
             // Axis limits in data units. powMin 1 and powMax 3 give 10 and 1000. The int cast
             // truncates, so decades beyond the int range overflow.
-            maxesY = (int)Math.Pow(10, powMax);   
-            minesY = (int)Math.Pow(10, powMin);
+            maxDecadeY = (int)Math.Pow(10, powMax);   
+            minDecadeY = (int)Math.Pow(10, powMin);
             FindLPixel();
             Logarithm(ind);
         }
@@ -1933,7 +1934,7 @@ namespace Chart
                     if (rBLog.Checked)
                     {
                         MakeAllMathLog(j);
-                        tempMax = maxesY.ToString();
+                        tempMax = maxDecadeY.ToString();
                         wFont = (int)g.MeasureString(tempMax, fontCntY).Width;       // определяем длину в писелях подписи макс ординаты точки графика   
                     }
                 }
@@ -2031,7 +2032,7 @@ namespace Chart
         {
             masPoint[jt].X = Convert.ToInt32(pixelRectWidth1 + ((Series[i].SeriesData[jt].X - minX) * xCoef));
 
-            if (Series[i].SeriesData[jt].Y <= maxesY && Series[i].SeriesData[jt].Y >= minesY)
+            if (Series[i].SeriesData[jt].Y <= maxDecadeY && Series[i].SeriesData[jt].Y >= minDecadeY)
             {
                 // Height above the bottom is decades times pixels per decade, before any spreading
                 // of the labels. Log 2 with 100 px per decade puts the point 200 px above the
@@ -2040,12 +2041,12 @@ namespace Chart
             }
 
             // Values outside the decade range are clamped to the top or bottom edge of the frame.
-            if (Series[i].SeriesData[jt].Y > maxesY)
+            if (Series[i].SeriesData[jt].Y > maxDecadeY)
             {
                 masPoint[jt].Y = spForSmallBorder;
             }
 
-            if (Series[i].SeriesData[jt].Y < minesY)
+            if (Series[i].SeriesData[jt].Y < minDecadeY)
             {
                 masPoint[jt].Y = graphicsHeight - spForSmallBorder + smallBorder;
             }
@@ -2053,18 +2054,18 @@ namespace Chart
 
         private void MakeAllDrawings(Graphics g)                                                                          // отрисовываем графики
         {
-            // ratiox and ratioy are the middles of the drawing area, where the zero guide lines
-            // are drawn when nothing is plotted.
-            int tempWidth = graphicsWidth - panel.Size.Width - deltaX, tempHeight = graphicsHeight, ratiox = CalcPercentInPixel(tempWidth, consts), ratioy = CalcPercentInPixel(tempHeight, consts);  // вычисляем координаты середины, при делении на два они оказываются соединёнными 
+            // When nothing is plotted, the zero guide lines are drawn through middleX and middleY,
+            // the middle of the drawing area.
+            int tempWidth = graphicsWidth - panel.Size.Width - deltaX, tempHeight = graphicsHeight, middleX = CalcPercentInPixel(tempWidth, consts), middleY = CalcPercentInPixel(tempHeight, consts);  // вычисляем координаты середины, при делении на два они оказываются соединёнными 
             int widthPx = 1;
-            Pen greenLine_1px = new Pen(Color.Gray, 0);
+            Pen grayLine_1px = new Pen(Color.Gray, 0);
             Pen midleLine = new Pen(Color.Gray, 0);                                                                        // определяет середину пересчетной координаты, чтобы выявить границу, где val = 0
             Pen midleLineForPoints = new Pen(Color.Gray, 1F);                                                              // определяет середину пересчетной координаты, чтобы выявить границу, где val = 0
             Pen selectBlack = new Pen(Color.Black, 1);
             Pen selectGray = new Pen(Color.Gray, 2);
             midleLine.DashStyle = DashStyle.Dash;
             midleLineForPoints.DashStyle = DashStyle.Dash;
-            greenLine_1px.Width = widthPx;
+            grayLine_1px.Width = widthPx;
             midleLine.Width = widthPx;
             Font drawFontInscY = new Font("Arial", fontSize), drawFontNames = new Font("Arial",10);                                                                                              // определяем настройки шрифта
             SolidBrush drawBrush = new SolidBrush(Color.Black);                                                            // определяем настройки кисти
@@ -2075,10 +2076,10 @@ namespace Chart
             // for the data lines.
             EnableSmoothing(g, false);                                                                                    // отключаем сглаживание для отрисовки текста
 
-            // flagDraw mirrors fixedMinMax. When true, the X labels, ticks and frame are shifted
+            // flagDraw mirrors autoRange. When true, the X labels, ticks and frame are shifted
             // down a few pixels.
-            if (fixedMinMax) { flagDraw = true; }
-            if (!fixedMinMax) { flagDraw = false; }
+            if (autoRange) { flagDraw = true; }
+            if (!autoRange) { flagDraw = false; }
 
             Find_HV_Length(pixelRectWidth2, pixelRectWidth1, graphicsHeight - spForSmallBorder, spForSmallBorder);
 
@@ -2104,31 +2105,31 @@ namespace Chart
             PointF[] pointsMarkingsX2;
             PointF[] pointsSmallMarkingsX;
 
-            // flag means some series has points and fg means a checked series has points. Without
-            // both, only the dashed zero cross and its "0" labels are drawn, not the axis ticks.
-            if (!flag || !fg)   // если есть точки и гет > то 
+            // Without points in a checked series, only the dashed zero cross and its "0" labels are
+            // drawn, not the axis ticks.
+            if (!hasPoints || !hasCheckedPoints)   // если есть точки и гет > то 
             {
                 /*ПЕРВИЧНЫЕ ЛИНИИ*/
 
-                pointsLines = new PointF[] { new PointF(pixelRectWidth1 - 5, ratioy), new PointF(pixelRectWidth1 + hLength, ratioy) };
+                pointsLines = new PointF[] { new PointF(pixelRectWidth1 - 5, middleY), new PointF(pixelRectWidth1 + hLength, middleY) };
                 g.DrawLines(midleLine, pointsLines);                                                                        // нарисовали линию, маркирующую середину таблицы
 
-                g.DrawString("0", drawFontInscY, drawBrush1, pixelRectWidth1 - 15, ratioy - 5);
+                g.DrawString("0", drawFontInscY, drawBrush1, pixelRectWidth1 - 15, middleY - 5);
 
-                pointsLines = new PointF[] { new PointF(ratiox, spForSmallBorder), new PointF(ratiox, graphicsHeight - spForSmallBorder+5) };
+                pointsLines = new PointF[] { new PointF(middleX, spForSmallBorder), new PointF(middleX, graphicsHeight - spForSmallBorder+5) };
                 g.DrawLines(midleLine, pointsLines);                                                                // нарисовали линию, маркирующую середину таблицы
 
-                g.DrawString("0", drawFontInscY, drawBrush1, ratiox - 5, graphicsHeight - spForSmallBorder+5);
+                g.DrawString("0", drawFontInscY, drawBrush1, middleX - 5, graphicsHeight - spForSmallBorder+5);
             }
 
-            if (flag && fg)
+            if (hasPoints && hasCheckedPoints)
             {
                 /*Y*/
 
                 for (int i = 0; i < Text_markingY.Count; i++)   // черные маркеры по оси y
                 {
                     pointsMarkings = new PointF[] { new PointF(Text_markingY[i].markingBegin, Text_markingY[i].marking), new PointF(Text_markingY[i].markingEnd, Text_markingY[i].marking) };
-                    g.DrawLines(greenLine_1px, pointsMarkings);                                                // нарисовал нужную черную отметку
+                    g.DrawLines(grayLine_1px, pointsMarkings);                                                 // нарисовал нужную черную отметку
 
                     g.DrawString(Text_markingY[i].text, drawFontInscY, drawBrush, 3, Text_markingY[i].marking - 5);             // вывел точку
 
@@ -2139,7 +2140,7 @@ namespace Chart
                 for (int i = 0; i < Small_markingY.Count; i++)                                              // серые маркеры на шкале Ординаты 
                 {
                     pointsSmallMarkingsY = new PointF[] { new PointF(Small_markingY[i].smallMarkingBegin, Small_markingY[i].smallMarking), new PointF(Small_markingY[i].smallMarkingEnd, Small_markingY[i].smallMarking) };
-                    g.DrawLines(greenLine_1px, pointsSmallMarkingsY);
+                    g.DrawLines(grayLine_1px, pointsSmallMarkingsY);
                 }
 
                 /*X*/
@@ -2147,7 +2148,7 @@ namespace Chart
                 for (int i = 0; i < Text_markingX.Count; i++)   // черные маркеры по оси х
                 {
                     pointsMarkingsX = new PointF[] { new PointF(Text_markingX[i].marking, Text_markingX[i].markingBegin), new PointF(Text_markingX[i].marking, Text_markingX[i].markingEnd) };
-                    g.DrawLines(greenLine_1px, pointsMarkingsX);                                                // нарисовал нужную черную отметку
+                    g.DrawLines(grayLine_1px, pointsMarkingsX);                                                 // нарисовал нужную черную отметку
 
                     if (!flagDraw) { g.DrawString(Text_markingX[i].text, drawFontInscY, drawBrush, Text_markingX[i].marking - 5, graphicsHeight - spForSmallBorder+5); } // вывел точку дальше по коду
                     if (flagDraw) { g.DrawString(Text_markingX[i].text, drawFontInscY, drawBrush, Text_markingX[i].marking - 5, graphicsHeight - spForSmallBorder+10); }
@@ -2159,7 +2160,7 @@ namespace Chart
                 for (int i = 0; i < Small_markingX.Count; i++)                                              // серые маркеры на шкале Абсциссы
                 {
                     pointsSmallMarkingsX = new PointF[] { new PointF(Small_markingX[i].smallMarking, Small_markingX[i].smallMarkingBegin), new PointF(Small_markingX[i].smallMarking, Small_markingX[i].smallMarkingEnd) };
-                    g.DrawLines(greenLine_1px, pointsSmallMarkingsX);
+                    g.DrawLines(grayLine_1px, pointsSmallMarkingsX);
                 }
             }
 
@@ -2209,7 +2210,7 @@ namespace Chart
 
             // The data flags are cleared after every paint. DrawOnGraphics and Add set them again
             // before the next paint.
-            flag = fg = false;
+            hasPoints = hasCheckedPoints = false;
             flagFloat = false;
         }
 
@@ -2411,14 +2412,14 @@ namespace Chart
             {
                 if (Series[i].SeriesData.Count != 0)
                 {
-                    flag = true;
-                    if (CheckBox[i].Checked) { fg = true; }
+                    hasPoints = true;
+                    if (CheckBox[i].Checked) { hasCheckedPoints = true; }
                 }
             }
 
             FindFontSizes(spForSmallBorder, g);
 
-            if (flag && fg)
+            if (hasPoints && hasCheckedPoints)
             {
                 MarkingYScale(spForSmallBorder, g);
 
