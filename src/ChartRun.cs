@@ -7,8 +7,7 @@ using System.Windows.Forms.Design;
 
 namespace Chart {
     /// <summary>
-    /// Holds the working values for placing one axis marking; only the field layout is shown here,
-    /// so units stay as named.
+    /// Holds the working values for placing the marks of one axis.
     /// </summary>
     struct Marking {
         public int iterator;
