@@ -425,7 +425,7 @@ namespace Chart
             checkBox.CheckedChanged += new EventHandler(checkBox_CheckedChange);    // определение события вызываемого после изменения
                                                                                     // состояния связаного с ним компонента
             /*ЗАПОЛНЕНИЕ CSERIES*/
-            Series[CheckBox.Count - 1].Name = text;              // ввод имени серии 
+            Series[CheckBox.Count - 1].Name = text;                                // ввод имени серии 
             Series[CheckBox.Count - 1].cl = col;                                    // ввод цвета серии
                                                                                     /*ЗАПОЛНЕНИЕ CHECKBOX*/
             CheckBox[CheckBox.Count - 1].Name = "checkBox";                         // задаем имя создаваемого чекБокса
@@ -1641,7 +1641,7 @@ namespace Chart
 
             // Abs keeps yCoef positive when the span is negative, which happens when the fixed Max
             // is below Min.
-            yCoef = vLength / Math.Abs(inttY);   // coefficient for y coordinate 
+            yCoef = vLength / Math.Abs(inttY);                 // coefficient for y coordinate 
 
             if (maxX == minX)
             {
@@ -1657,7 +1657,7 @@ namespace Chart
                 inttX = 1;
             }
 
-            xCoef = hLength / inttX;              // коэффициент для пересчета координаты x
+            xCoef = hLength / inttX;                            // коэффициент для пересчета координаты x
         }
 
         private void Find_HV_Length(int right, int left, int bottom, int top)
